@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using Microsoft.Deployment.WindowsInstaller;
+
+namespace CA2
+{
+    public class CustomActions
+    {
+        [CustomAction]
+        public static ActionResult CustomAction1(Session session)
+        {
+            try
+            {
+                DeleteAppDataFiles();
+            }
+            catch
+            {
+            }
+
+            // Success is always returned, even after errors, so a failed cleanup never stops the
+            // uninstall.
+            return ActionResult.Success;
+        }
+        public static void DeleteAppDataFiles()
+        {
+            string baseUserFolder;
+            string templateForAppDataPath;
+            GetAppDataMyFolderPath(out baseUserFolder, out templateForAppDataPath);
+            var users = Directory.GetDirectories(baseUserFolder);
+            foreach(var user in users)
+            {
+                // Catching per profile lets one inaccessible profile not stop deletion in the
+                // rest.
+                try
+                {
+                    // "C:\Users\ann" yields "C:\Users\ann\AppData\Local\DrumThrash".
+                    var p = user + templateForAppDataPath + "\\DrumThrash";
+                    if (Directory.Exists(p))
+                    {
+                        Directory.Delete(p, true);
+                    }
+                }
+                catch (Exception) { }
+            }
+        }
+
+        private static void GetAppDataMyFolderPath(out string baseUserFolder, out string templateForAppDataPath)
+        {
+            string current_user = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            // The search starts at index 5 to skip the drive's backslash. For
+            // "C:\Users\bob\AppData\Local", i is 8, so the base is "C:\Users" and the template is
+            // "\AppData\Local".
+            int i = current_user.IndexOf("\\", 5, StringComparison.Ordinal);
+            baseUserFolder = current_user.Substring(0, i);
+            templateForAppDataPath = current_user.Substring(current_user.IndexOf("\\", i + 1, StringComparison.Ordinal));
+        }
+        
+    }
+
+}
