@@ -34,10 +34,10 @@ namespace CA2
                 try
                 {
                     // "C:\Users\ann" yields "C:\Users\ann\AppData\Local\DrumThrash".
-                    var p = user + templateForAppDataPath + "\\DrumThrash";
-                    if (Directory.Exists(p))
+                    var appFolder = user + templateForAppDataPath + "\\DrumThrash";
+                    if (Directory.Exists(appFolder))
                     {
-                        Directory.Delete(p, true);
+                        Directory.Delete(appFolder, true);
                     }
                 }
                 catch (Exception) { }
