@@ -46,13 +46,13 @@ namespace CA2
 
         private static void GetAppDataMyFolderPath(out string baseUserFolder, out string templateForAppDataPath)
         {
-            string current_user = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+            string localAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             // The search starts at index 5 to skip the drive's backslash. For
             // "C:\Users\bob\AppData\Local", i is 8, so the base is "C:\Users" and the template is
             // "\AppData\Local".
-            int i = current_user.IndexOf("\\", 5, StringComparison.Ordinal);
-            baseUserFolder = current_user.Substring(0, i);
-            templateForAppDataPath = current_user.Substring(current_user.IndexOf("\\", i + 1, StringComparison.Ordinal));
+            int i = localAppData.IndexOf("\\", 5, StringComparison.Ordinal);
+            baseUserFolder = localAppData.Substring(0, i);
+            templateForAppDataPath = localAppData.Substring(localAppData.IndexOf("\\", i + 1, StringComparison.Ordinal));
         }
         
     }
